@@ -29,9 +29,9 @@ public class LevelBarController : MonoBehaviour
     void Start()
     {
         currentLevel = initialLevel;
-        initialIndicatorPosition = levelIndicator.transform.position;
         InitializeLevelBar();
         AdjustLevelBarPosition();
+        initialIndicatorPosition = levelIndicator.transform.position;
     }
 
     /// <summary>
