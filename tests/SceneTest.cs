@@ -16,9 +16,16 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
-        Engine.Reset();
         Application.isEditor = false;
         Application.persistentDataPath = dataPath;
+        Restart();
+    }
+
+    protected string saveFile => Path.Combine(dataPath, "Saves", "save.dat");
+
+    protected void Restart()
+    {
+        Engine.Reset();
         scene = GameScene.Build();
         Engine.Frame();
     }

@@ -1,0 +1,47 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StorageTests : SceneTest
+{
+    [Theory]
+    [InlineData("OnApplicationPause", true)]
+    [InlineData("OnApplicationFocus", false)]
+    public void LeavingTheForegroundSavesTheScoreForTheNextStart(string message, bool value)
+    {
+        scene.game.IncrementScore(200000);
+        scene.Run("tap 540 900");
+        Engine.Send(message, value);
+
+        Assert.Equal("{\"score\":201000}", File.ReadAllText(saveFile));
+        Restart();
+        Assert.Equal("201000", scene.game.scoreText.text);
+        Assert.Equal("2", scene.levelBar.levelNumberText.text);
+    }
+
+    [Fact]
+    public void AScoreOfZeroIsNotWritten()
+    {
+        scene.game.IncrementScore(0);
+        Engine.Send("OnApplicationPause", true);
+
+        Assert.False(File.Exists(saveFile));
+    }
+
+    [Theory]
+    [InlineData(null, false)]
+    [InlineData("not json", false)]
+    [InlineData("{\"score\":300000}", true)]
+    public void StartsAtZeroWithoutAReadableSaveOrInTheEditor(string saved, bool editor)
+    {
+        if (saved != null)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(saveFile));
+            File.WriteAllText(saveFile, saved);
+        }
+        Application.isEditor = editor;
+        Restart();
+
+        Assert.Equal("0", scene.game.scoreText.text);
+    }
+}
