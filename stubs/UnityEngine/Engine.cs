@@ -153,7 +153,7 @@ namespace UnityEngine
         /// </summary>
         public static void Frame()
         {
-            var scripts = components.Where(c => c.gameObject.activeSelf).ToList();
+            var scripts = ActiveScripts();
             foreach (var script in scripts.Where(c => !c.started))
             {
                 script.started = true;
@@ -183,7 +183,9 @@ namespace UnityEngine
         /// </summary>
         public static void Send(string message, bool value)
         {
-            components.Where(c => c.gameObject.activeSelf).ToList().ForEach(c => c.Call(message, value));
+            ActiveScripts().ForEach(c => c.Call(message, value));
         }
+
+        static List<Component> ActiveScripts() => components.Where(c => c.gameObject.activeSelf).ToList();
     }
 }
