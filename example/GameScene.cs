@@ -42,13 +42,14 @@ public class GameScene
     }
 
     /// <summary>
-    /// Creates the scene's objects in this order, so the level bar starts before the game controller. No
-    /// frame runs here.
+    /// Creates the scene's objects, the game controller before the level bar; the level bar's execution order
+    /// still starts it first. No frame runs here.
     /// </summary>
     public static GameScene Build()
     {
         var scene = new GameScene();
         Create("Main Camera", null, 0, 0, -10).AddComponent<Camera>();
+        scene.game = Create("GameController", null, 0, 0, 0).AddComponent<GameController>();
 
         // A level bar standing upright: a holder 3 units tall, the capsule inside it, the indicator beside
         // the capsule's bottom.
@@ -69,7 +70,6 @@ public class GameScene
         var ads = Create("Ads", null, 0, 0, 0).AddComponent<AdsManager>();
         var scoreText = Create("ScoreText", null, 0, 4, 0).AddComponent<Text>();
 
-        scene.game = Create("GameController", null, 0, 0, 0).AddComponent<GameController>();
         scene.game.adsManager = ads;
         scene.game.levelBarController = scene.levelBar;
         scene.game.dataStore = storage;

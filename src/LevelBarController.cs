@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// Starts before the game controller, whose Start sets the restored level on the bar.
+[DefaultExecutionOrder(-1)]
 public class LevelBarController : MonoBehaviour
 {
     #region Fields
@@ -72,7 +74,8 @@ public class LevelBarController : MonoBehaviour
 
     public void SetLevel(int level)
     {
-        // Levels at or past levelCount are ignored, leaving the bar full at the last level.
+        // Levels past the last show as the last, so the bar is full past it, also on a restored score.
+        level = Mathf.Min(level, levelCount - 1);
         if (level < levelCount)
         {
             if (level == 0) { InitializeLevelBar(); }

@@ -97,8 +97,10 @@ public class PlayerController : MonoBehaviour
 
     private Vector3 GetPosition(Vector2 originalPosition)
     {
-        // The input has z 0, so the screen point is converted at the camera's own depth.
-        var position = Camera.main.ScreenToWorldPoint(originalPosition);
+        // The screen point is converted at the spawn depth's distance in front of the camera, so the
+        // marker lands under the tap with a perspective camera too.
+        var depth = spawnZPosition - Camera.main.transform.position.z;
+        var position = Camera.main.ScreenToWorldPoint(new Vector3(originalPosition.x, originalPosition.y, depth));
 
         position.x += UnityEngine.Random.Range(-0.5f, 0.5f);
         // Markers spawn a little above the tap, jittered sideways, at a fixed depth.

@@ -17,6 +17,18 @@ public class StorageTests : SceneTest
         Restart();
         Assert.Equal("201000", scene.game.scoreText.text);
         Assert.Equal("2", scene.levelBar.levelNumberText.text);
+        Assert.True(scene.levelBar.CapsuleCylinder.activeSelf);
+    }
+
+    [Fact]
+    public void AScoreRestoredPastTheLastLevelFillsTheBar()
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(saveFile));
+        File.WriteAllText(saveFile, "{\"score\":1100000}");
+        Restart();
+
+        Assert.Equal(scene.game.maxLevel.ToString(), scene.levelBar.levelNumberText.text);
+        Assert.True(scene.levelBar.CapsuleTopSphere.activeSelf);
     }
 
     [Fact]

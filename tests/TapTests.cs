@@ -28,4 +28,16 @@ public class TapTests : SceneTest
         Engine.Run(1);
         Assert.InRange(2 * Math.Asin(rigidbody.rotation.y) * 180 / Math.PI, -0.05, 0.05);
     }
+
+    [Fact]
+    public void MarkersLandUnderTheTapWithAPerspectiveCamera()
+    {
+        Camera.main.orthographic = false;
+        scene.Run("tap 200 900");
+
+        var marker = Engine.scene.Single(o => o.name == "PointSphere(Clone)").transform.position;
+        var tap = Camera.main.ScreenToWorldPoint(new Vector3(200, 900, marker.z - Camera.main.transform.position.z));
+        Assert.InRange(marker.x - tap.x, -0.5f, 0.5f);
+        Assert.InRange(marker.y - tap.y, 0.4f, 0.8f);
+    }
 }

@@ -67,6 +67,17 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>
+    /// Scripts with a lower order get their messages first; the default is 0.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class DefaultExecutionOrder : Attribute
+    {
+        public int order;
+
+        public DefaultExecutionOrder(int order) => this.order = order;
+    }
+
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -148,8 +159,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Start for the scripts that have not started, then Update for each, in the order they were
-        /// created, for active objects; then the removals that are due, and time moves on a frame.
+        /// Start for the scripts that have not started, then Update for each, by execution order and then in
+        /// the order they were created, for active objects; then the removals that are due, and time moves on a frame.
         /// </summary>
         public static void Frame()
         {
@@ -186,6 +197,7 @@ namespace UnityEngine
             ActiveScripts().ForEach(c => c.Call(message, value));
         }
 
-        static List<Component> ActiveScripts() => components.Where(c => c.gameObject.activeSelf).ToList();
+        static List<Component> ActiveScripts() => components.Where(c => c.gameObject.activeSelf)
+            .OrderBy(c => c.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList();
     }
 }

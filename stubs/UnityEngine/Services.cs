@@ -7,22 +7,29 @@ using System.Text.Json;
 namespace UnityEngine
 {
     /// <summary>
-    /// Orthographic, at its transform's position, looking along +z; screen z is the distance in front of it.
+    /// Orthographic unless set otherwise, at its transform's position, looking along +z; screen z is the
+    /// distance in front of it.
     /// </summary>
     public class Camera : Component
     {
+        public bool orthographic = true;
         public float orthographicSize = 5;
+        public float fieldOfView = 60;
 
         public static Camera main => Engine.components.OfType<Camera>().FirstOrDefault();
 
-        float pixelsPerUnit => Screen.height / (2 * orthographicSize);
+        /// <summary>
+        /// At that distance in front of the camera; in perspective, a distance of 0 is the camera's own point.
+        /// </summary>
+        float PixelsPerUnit(float distance) =>
+            Screen.height / (2 * (orthographic ? orthographicSize : distance * (float)Math.Tan(fieldOfView * Math.PI / 360)));
 
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             var eye = transform.position;
             return new Vector3(
-                (p.x - eye.x) * pixelsPerUnit + Screen.width / 2.0f,
-                (p.y - eye.y) * pixelsPerUnit + Screen.height / 2.0f,
+                (p.x - eye.x) * PixelsPerUnit(p.z - eye.z) + Screen.width / 2.0f,
+                (p.y - eye.y) * PixelsPerUnit(p.z - eye.z) + Screen.height / 2.0f,
                 p.z - eye.z);
         }
 
@@ -30,8 +37,8 @@ namespace UnityEngine
         {
             var eye = transform.position;
             return new Vector3(
-                (p.x - Screen.width / 2.0f) / pixelsPerUnit + eye.x,
-                (p.y - Screen.height / 2.0f) / pixelsPerUnit + eye.y,
+                (p.x - Screen.width / 2.0f) / PixelsPerUnit(p.z) + eye.x,
+                (p.y - Screen.height / 2.0f) / PixelsPerUnit(p.z) + eye.y,
                 p.z + eye.z);
         }
     }

@@ -92,6 +92,8 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
 
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random
