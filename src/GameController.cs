@@ -88,7 +88,8 @@ public class GameController : MonoBehaviour
         if (nextLevel > level)
         {
             level = nextLevel;
-            levelBarController.SetLevel(level);
+            // Levels past maxLevel show as maxLevel, so a restored score past it fills the bar.
+            levelBarController.SetLevel(Mathf.Min(level, maxLevel));
         }
     }
 

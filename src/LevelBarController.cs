@@ -74,8 +74,7 @@ public class LevelBarController : MonoBehaviour
 
     public void SetLevel(int level)
     {
-        // Levels past the last show as the last, so the bar is full past it, also on a restored score.
-        level = Mathf.Min(level, levelCount - 1);
+        // Levels at or past levelCount are ignored, leaving the bar full at the last level.
         if (level < levelCount)
         {
             if (level == 0) { InitializeLevelBar(); }

@@ -27,10 +27,11 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             var eye = transform.position;
+            var distance = p.z - eye.z;
             return new Vector3(
-                (p.x - eye.x) * PixelsPerUnit(p.z - eye.z) + Screen.width / 2.0f,
-                (p.y - eye.y) * PixelsPerUnit(p.z - eye.z) + Screen.height / 2.0f,
-                p.z - eye.z);
+                (p.x - eye.x) * PixelsPerUnit(distance) + Screen.width / 2.0f,
+                (p.y - eye.y) * PixelsPerUnit(distance) + Screen.height / 2.0f,
+                distance);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
