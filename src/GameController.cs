@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour
         // Bonus tiers: 50000 below 500000, 20000 below 800000, 5000 below 900000, then nothing.
         if (score < 500 * 1000)
         {
-            return 250 * 200;
+            return 50 * 1000;
         }
         else if (score < 800 * 1000)
         {
