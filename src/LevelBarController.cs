@@ -50,13 +50,13 @@ public class LevelBarController : MonoBehaviour
         var horizontalMargin = (int)(Screen.width * leftMarginPct);
         var verticalMargin = (int)(Screen.height * topMarginPct);
 
-        var barCapspulePosition = Camera.main.WorldToScreenPoint(CapsuleTopSphere.transform.position);
+        var barCapsulePosition = Camera.main.WorldToScreenPoint(CapsuleTopSphere.transform.position);
         var levelBarPosition = Camera.main.WorldToScreenPoint(transform.position);
 
         levelBarPosition.x = horizontalMargin;
         // Shifts by the gap between the capsule top's screen y and the target line, moving the
         // whole bar so its top lands there.
-        levelBarPosition.y = levelBarPosition.y + (Screen.height - verticalMargin - barCapspulePosition.y);
+        levelBarPosition.y = levelBarPosition.y + (Screen.height - verticalMargin - barCapsulePosition.y);
 
         var newWorldPosition = Camera.main.ScreenToWorldPoint(levelBarPosition);
 
