@@ -19,7 +19,7 @@ public class PlayerController : MonoBehaviour
 
     public void Awake()
     {
-        var width = (float)Screen.width;
+        var width = Screen.width;
         midScreenX = width / 2.0f;
         rotation = 0;
         // Tapping at the screen edge (x 0 or width) turns by 2.5 degrees; the middle adds none.
@@ -90,9 +90,8 @@ public class PlayerController : MonoBehaviour
     private void CreatePointObject(Vector2 position)
     {
         var targetPosition = GetPosition(position);
-        var rotation = new Quaternion(0, 0, 0, 1);
 
-        Instantiate(pointSphere, targetPosition, rotation);
+        Instantiate(pointSphere, targetPosition, Quaternion.identity);
     }
 
     private Vector3 GetPosition(Vector2 originalPosition)

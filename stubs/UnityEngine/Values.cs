@@ -50,6 +50,8 @@ namespace UnityEngine
             this.w = w;
         }
 
+        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
         /// <summary>
         /// Turns z degrees about the z axis, then x about the x axis, then y about the y axis.
         /// </summary>
