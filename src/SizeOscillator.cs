@@ -13,17 +13,11 @@ public class SizeOscillator : MonoBehaviour
     {
         // Higher speed shortens the cycle; a speed of 0 gives infinity, and then the wave stays at
         // 0.
-        var pulseFrequency = 1.0f / (oscillationSpeedMultiplier);
+        var waveDuration = 1.0f / oscillationSpeedMultiplier;
         // Pulses stop for 5 seconds between each positive peak.
-        waveGenerator = new SineWave(delaySeconds, pulseFrequency, 5.0f, true);
+        waveGenerator = new SineWave(delaySeconds, waveDuration, 5.0f, true);
 
-        var scale = gameObject.transform.localScale;
-        initialScale = new Vector3
-        {
-            x = scale.x,
-            y = scale.y,
-            z = scale.z
-        };
+        initialScale = gameObject.transform.localScale;
     }
 
     void Update()
@@ -34,7 +28,7 @@ public class SizeOscillator : MonoBehaviour
         if (amp > 0)
         {
             // Only x and y grow; z keeps its original scale.
-            var offsetScale = (amp * oscillationAmpMultiplier);
+            var offsetScale = amp * oscillationAmpMultiplier;
             gameObject.transform.localScale = new Vector3
             {
                 x = initialScale.x + offsetScale,
