@@ -13,14 +13,14 @@ public class SineWave
     private OscillatorState state;
 
     /// <summary>
-    /// t divides elapsed time inside Sin, so one full cycle takes 2π·t seconds, not t; modulated
-    /// keeps only the positive half-waves.
+    /// waveDuration divides elapsed time inside Sin, so one full cycle takes 2π·waveDuration seconds,
+    /// not waveDuration; modulated keeps only the positive half-waves.
     /// </summary>
-    public SineWave(float startDelay = 0.0f, float t = 1.0f, float d = 0.0f, bool modulated = false)
+    public SineWave(float startDelay = 0.0f, float waveDuration = 1.0f, float peakDelay = 0.0f, bool modulated = false)
     {
         delayedStartSeconds = startDelay;
-        waveDurationSeconds = t;
-        delayBetweenPeaksSeconds = d;
+        waveDurationSeconds = waveDuration;
+        delayBetweenPeaksSeconds = peakDelay;
         positivePeaksOnly = modulated;
 
         // Time.time is read when the object is built, so it must be created at run time, in Start
