@@ -14,9 +14,9 @@ public static class DataStore<T>
     /// </summary>
     public static void Save(T data)
     {
-        if (!Directory.Exists(GetParentFolderName()))
+        if (!Directory.Exists(GetParentFolderPath()))
         {
-            Directory.CreateDirectory(GetParentFolderName());
+            Directory.CreateDirectory(GetParentFolderPath());
         }
 
         string json = JsonUtility.ToJson(data);
@@ -49,10 +49,10 @@ public static class DataStore<T>
 
     private static string GetFileLocation()
     {
-        return Path.Combine(GetParentFolderName(), fileName);
+        return Path.Combine(GetParentFolderPath(), fileName);
     }
 
-    private static string GetParentFolderName()
+    private static string GetParentFolderPath()
     {
         return Path.Combine(Application.persistentDataPath, parentFolderName);
     }
